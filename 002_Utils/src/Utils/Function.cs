@@ -184,9 +184,9 @@ namespace Utils {
 
 		public override string ToString() {
 			var builder = new StringBuilder();
-			// Terms are concatenated with no separator, so the output is not a readable sum, e.g.
-			// "2x^1" and "3x^0" give "2x^13x^0".
+			// Terms are joined as a sum, e.g. "2x^1" and "3x^0" give "2x^1 + 3x^0".
 			foreach( var term in this.Terms) {
+				if( builder.Length > 0 ) builder.Append( " + " );
 				builder.Append( term.ToString() );
 			}
 			return builder.ToString();
