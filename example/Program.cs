@@ -41,8 +41,8 @@ for( int frame = 1; frame <= 30; frame++ ) {
 	if( frame == 4 ) Host.Press( KeyCode.A );
 	if( frame == 7 ) Host.Release( KeyCode.A );
 	if( frame == 12 ) Host.Press( KeyCode.RightArrow );
-	if( frame == 15 ) Host.Release( KeyCode.RightArrow );
 	if( frame == 15 ) {
+		Host.Release( KeyCode.RightArrow );
 		audio.CrossFadeMusic( AudioClip.Create( "battle", 220500, 2, 44100, false ), 1f );
 		Console.WriteLine( "Cross-fade to battle over 1 s" );
 	}
