@@ -101,11 +101,13 @@ public class AudioManagerTests : SceneTest {
 	[Fact]
 	public void MusicVolumeAndPitchReachTheirTargetsOverTimeOrAtOnce() {
 		mManager.PlayMusic( Clip( "theme", 44100 ) );
+		mManager.ChangeMusicVolume( 0.8f );
 		mManager.ChangeMusicVolume( 0.4f, 1f );
 		mManager.ChangeMusicPitch( 2f, 1f );
+		Assert.Equal( 0.8f, mManager.MusicVolume );
 		Frames( 5 );
 		Assert.InRange( mManager.MusicSource.pitch, 1.1f, 1.9f );
-		Assert.InRange( mManager.MusicVolume, 0.5f, 0.9f );
+		Assert.InRange( mManager.MusicVolume, 0.45f, 0.75f );
 		Frames( 8 );
 		Assert.Equal( 0.4f, mManager.MusicSource.volume, 4 );
 		Assert.Equal( 2f, mManager.MusicSource.pitch );

@@ -45,7 +45,7 @@ public class ControlsManagerEditor : Editor {
 			float h = EditorGUIUtility.singleLineHeight;
 			EditorGUI.PropertyField(new Rect(x, y, w, h), player, GUIContent.none);
 			x = x + w + 2;
-			w = _rect.width - x;
+			w = _rect.x + _rect.width - x;
 			// Writing arraySize resizes keys, adding or dropping entries at the end.
 			keys.arraySize = EditorGUI.IntField(new Rect(x, y, w, h), new GUIContent("Keys"), keys.arraySize);
 			for(int i = 0; i < keys.arraySize; i++)

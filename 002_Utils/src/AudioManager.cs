@@ -165,7 +165,7 @@ public class AudioManager : MonoBehaviour {
 
 	public void ChangeMusicVolume (float _volume, float _time) {
 		if (mcorMusicDeltaVolume != null) StopCoroutine(mcorMusicDeltaVolume);
-		mcorMusicDeltaVolume = StartCoroutine(DoChangeMusicVolume(mfMusicDeltaVolume, _volume, 0f, _time));
+		mcorMusicDeltaVolume = StartCoroutine(DoChangeMusicVolume(mfMusicVolume * mfMusicDeltaVolume, _volume, 0f, _time));
 	}
 
 	/// <summary>
