@@ -31,8 +31,7 @@ public class ControlsManager : MonoBehaviour {
 	/// </summary>
 	public static bool GetControl (int _player) {
 
-		List<Control> controls = Instance.controls;
-		foreach (Control control in controls) {
+		foreach (Control control in Instance.controls) {
 			if (control.player != _player) continue;
 			foreach (KeyCode key in control.keys) {
 				if (Input.GetKey(key)) return true;
@@ -46,8 +45,7 @@ public class ControlsManager : MonoBehaviour {
 	/// </summary>
 	public static bool GetControlDown (int _player) {
 
-		List<Control> controls = Instance.controls;
-		foreach (Control control in controls) {
+		foreach (Control control in Instance.controls) {
 			if (control.player != _player) continue;
 			foreach (KeyCode key in control.keys) {
 				if (Input.GetKeyDown(key)) return true;

@@ -63,8 +63,7 @@ public class ControlsManagerEditor : Editor {
 			SerializedProperty keys = it.FindPropertyRelative("keys");
 			// One row for player and count plus one per key; two keys give three lines plus one
 			// spacing.
-			float h = (keys.arraySize + 1) * EditorGUIUtility.singleLineHeight + EditorGUIUtility.standardVerticalSpacing;
-			return h;
+			return (keys.arraySize + 1) * EditorGUIUtility.singleLineHeight + EditorGUIUtility.standardVerticalSpacing;
 		};
 		
 		
